@@ -24,7 +24,10 @@ public class JobTests
     [Fact]
     public void CutsceneClearsItsFlagAndLoadsTheFirstFloor()
     {
-        Start("Cinématique");
+        Start();
+        Game.cinematique = true;
+        Scenes.Click("play");
+        Engine.Frame();
         Assert.False(Game.cinematique);
         Engine.Frame();
         Assert.Equal(Floor1, ActiveScene);
@@ -282,15 +285,17 @@ public class JobTests
     }
 
     [Theory]
-    [InlineData("Boss", 2)]
-    [InlineData("Boss2", 3)]
-    public void BossWalksUpAndStrikes(string name, int damage)
+    [InlineData("Boss", 6, 2)]
+    [InlineData("Boss2", -6, 3)]
+    public void BossWalksUpFacesAndStrikes(string name, float x, int damage)
     {
         Start(Scenes.Room);
-        Put(name, 6);
+        Put(name, x);
         Engine.Run(1);
-        Assert.Equal(4, Scenes.Find(name).transform.position.x, 0.1);
-        Engine.Run(1.5f);
+        Assert.Equal(x * 2 / 3, Scenes.Find(name).transform.position.x, 0.1);
+        Engine.Run(1.2f);
+        Assert.Equal(10, Game.player_life);
+        Engine.Run(0.3f);
         Assert.Equal(10 - damage, Game.player_life);
     }
 

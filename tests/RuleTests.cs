@@ -83,9 +83,9 @@ public class RuleTests
         Engine.Hold("Jump", 0);
         Engine.Frame();
         Engine.Press("E");
-        Engine.Run(0.6f);
-        Assert.Equal(10, enemy.Life);
-        Engine.Run(2);
+        Engine.Frame();
+        Assert.True(controller.GetCanMove());
+        Engine.Run(2.5f);
         controller.ToggleCanMove();
         Engine.Press("E");
         Engine.Run(0.6f);
