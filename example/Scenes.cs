@@ -5,7 +5,6 @@ using TMPro;
 using UnityEngine;
 using UnityEngine.Events;
 using UnityEngine.UI;
-using Object = UnityEngine.Object;
 
 // A UI button: a click calls onClick while the button shows.
 public class Button : MonoBehaviour
@@ -132,8 +131,11 @@ public static class Scenes
         var life = Engine.Prefab(Heart(0));
         Add<Kristen_buy>(Box(Obj("Kristen", -13, 1.5f), 2, 3, true), k => (k.Life, k.ErrorSound, k.LifeSpawnLocation) = (life, Sound("ErrorSound"), Obj("LifeSpawn", -16, 0.5f).transform));
         var platform = Box(Box(Obj("Platform", 15, 3, layer: GroundLayer), 3, 0.5f), 3, 1, true);
-        Add<PlatformControl>(platform, p => (p.pos1, p.pos2, p.speed) = (Obj("pos1", 15, 3).transform, Obj("pos2", 25, 3).transform, 2));
-        platform.GetComponent<PlatformControl>().startpos = platform.GetComponent<PlatformControl>().pos1;
+        Add<PlatformControl>(platform, p =>
+        {
+            (p.pos1, p.pos2, p.speed) = (Obj("pos1", 15, 3).transform, Obj("pos2", 25, 3).transform, 2);
+            p.startpos = p.pos1;
+        });
         var events = Obj("EventSystem");
         var elevator = Add<ElevatorControler>(Obj("Elevator", 30, 1), e => (e.ElevatorSound, e.eventcontroller) = (Sound("ElevatorSound"), events));
         AddButton(events, "etage1", elevator.etage1);

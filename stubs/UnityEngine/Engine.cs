@@ -17,7 +17,7 @@ namespace UnityEngine
             public float due;
         }
 
-        public const float FrameTime = 0.02f;
+        internal const float FrameTime = 0.02f;
         internal static readonly List<GameObject> roots = new List<GameObject>();
         static readonly Dictionary<string, Action> scenes = new Dictionary<string, Action>();
         static readonly List<Routine> routines = new List<Routine>();
@@ -31,7 +31,7 @@ namespace UnityEngine
 
         public static bool quit;
         internal static string scene { get; private set; } = "";
-        public static float time => frames * FrameTime;
+        static float time => frames * FrameTime;
 
         // Every active object of the scene, children included.
         public static List<GameObject> Objects => roots.SelectMany(Active).ToList();
@@ -65,6 +65,7 @@ namespace UnityEngine
             return loading = new AsyncOperation();
         }
 
+        // A new run: every object goes, with input, saved prefs, coroutines and pending destroys.
         public static void Reset()
         {
             foreach (var o in roots.ToList()) DestroyNow(o);
@@ -85,6 +86,8 @@ namespace UnityEngine
             for (var i = 0; i < Math.Round(seconds / FrameTime); i++) Frame();
         }
 
+        // One frame of 0.02 s: the pending scene load, Awake and Start of new scripts, FixedUpdate, the physics
+        // step, Update, coroutines, then the destroys due.
         public static void Frame()
         {
             frames++;
