@@ -3,6 +3,7 @@ using UnityEngine;
 public class Change_level_cine : MonoBehaviour
 {
     public string scene;
+    private bool loading;
 
     // Start is called before the first frame update
     void Start()
@@ -13,10 +14,11 @@ public class Change_level_cine : MonoBehaviour
     // Update is called once per frame
     void Update()
     {        
-        // Runs once per frame, so a load request is issued every frame until the scene changes.
-        for (int i =0; i != 1; i++)
+        // Runs once per frame, but the load is requested only once.
+        for (int i =0; i != 1 && !loading; i++)
         {
             UnityEngine.SceneManagement.SceneManager.LoadSceneAsync(scene);
+            loading = true;
         }
     }
 }

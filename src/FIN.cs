@@ -5,7 +5,8 @@ public class FIN : MonoBehaviour
     private void OnTriggerEnter2D(Collider2D collision)
     {
         Debug.Log("WESH");       
-       // Loads the ending on contact with any trigger collider, not only the player.
-       UnityEngine.SceneManagement.SceneManager.LoadSceneAsync("Cinematique de fin");
+       // Loads the ending only when the player reaches it.
+       if (collision.tag == "Player")
+           UnityEngine.SceneManagement.SceneManager.LoadSceneAsync("Cinematique de fin");
     }
 }

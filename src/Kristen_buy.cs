@@ -6,13 +6,15 @@ public class Kristen_buy : MonoBehaviour
     public GameObject ErrorSound;
 
     public Transform LifeSpawnLocation;
+    private int lastBuyFrame;
 
     private void OnTriggerStay2D(Collider2D collision)
     {
         // GetButtonDown is true for only one frame, so a purchase needs a press while already
-        // overlapping.
-        if(collision.tag == "Player" && Input.GetButtonDown("Ouvrir"))
+        // overlapping; a frame with several physics steps still buys once.
+        if(collision.tag == "Player" && Input.GetButtonDown("Ouvrir") && Time.frameCount != lastBuyFrame)
         {
+            lastBuyFrame = Time.frameCount;
 
             // Costs one coin per life; with zero coins only the error sound plays.
             if (collision.GetComponent<PlayerInventory>().GetCoroname() > 0)

@@ -98,13 +98,13 @@ public class MMIController : MonoBehaviour
         Gizmos.DrawWireSphere(transform.position, TargetDistance);
     }
 
-    private void OnTriggerEnter2D(Collider2D collision)
+    private void OnTriggerStay2D(Collider2D collision)
     {
-        // Hits only on trigger entry, so a player already overlapping when the window opens takes
-        // no damage.
+        // Hits once per attack window, also a player already overlapping when the window opens.
         if(collision.tag == "Player" && IsinAttack)
         {
             collision.GetComponent<PlayerInventory>().Degats(NbrDegats);
+            IsinAttack = false;
         }
     }
 

@@ -14,6 +14,7 @@ public class OnTriggerLoadLevel : MonoBehaviour
     public string level;
     
     public GameObject Enter_Gui;
+    private int lastOpenFrame;
 
     // Start is called before the first frame update
     void Start()
@@ -40,8 +41,9 @@ public class OnTriggerLoadLevel : MonoBehaviour
             Enter_Gui.SetActive(true);
 
             // GetButtonDown is true only on the frame of the press, so holding the key starts one
-            // load.
-            if(Enter_Gui.activeInHierarchy == true && Input.GetButtonDown("Ouvrir") == true && GameManager.Instance.dialogue >= 2){
+            // load, even in a frame with several physics steps.
+            if(Enter_Gui.activeInHierarchy == true && Input.GetButtonDown("Ouvrir") == true && GameManager.Instance.dialogue >= 2 && Time.frameCount != lastOpenFrame){
+                 lastOpenFrame = Time.frameCount;
                  // Only corridor floors save the player and camera, so a later return can put them
                  // back.
                  if ( SceneActive== "Couloir 3ème étage")

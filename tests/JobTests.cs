@@ -321,6 +321,9 @@ public class JobTests
         Put("MMI", 1.6f);
         Engine.Run(0.4f);
         Assert.Equal(9, Game.player_life);
+        // Still on the player when its next window opens: one more hit, not one a step.
+        Engine.Run(1);
+        Assert.Equal(8, Game.player_life);
     }
 
     [Fact]
@@ -339,6 +342,9 @@ public class JobTests
     public void EndingShowsTheVictoryScreen()
     {
         Start(Scenes.Room);
+        Put("Boss2", -48);
+        Engine.Run(0.04f);
+        Assert.Equal(Scenes.Room, ActiveScene);
         Put("Player", -48);
         Engine.Run(0.04f);
         Assert.Equal("Cinematique de fin", ActiveScene);

@@ -27,7 +27,7 @@ namespace UnityEngine
         static HashSet<string> pressed = new HashSet<string>();
         static string pending;
         static AsyncOperation loading;
-        static int frames;
+        internal static int frames;
 
         public static bool quit;
         internal static string scene { get; private set; } = "";
@@ -177,6 +177,7 @@ namespace UnityEngine
     public static class Time
     {
         public static float deltaTime => Engine.FrameTime;
+        public static int frameCount => Engine.frames;
     }
 
     public enum KeyCode { E }
