@@ -73,9 +73,9 @@ public class BossController : MonoBehaviour
         yield return new WaitForSeconds(0.4f);
         // Each collider on the player layer in range takes the damage once per swing.
         Collider2D[] hitplayer = Physics2D.OverlapCircleAll(attackposen.position, attackRangeEn, player);
-        foreach (Collider2D playerenen in hitplayer)
+        foreach (Collider2D playerCollider in hitplayer)
         {
-            playerenen.GetComponent<PlayerInventory>().Degats(Degats);
+            playerCollider.GetComponent<PlayerInventory>().Degats(Degats);
         }
     }
 

@@ -52,9 +52,9 @@ public class PlayerAttack : MonoBehaviour
         yield return new WaitForSeconds(0.5f);
         // Hit check runs 0.5 s after the animation starts, so enemies can escape.
         Collider2D[] HitEnemies = Physics2D.OverlapCircleAll(attackpos.position, attackRange, enemies);
-        foreach (Collider2D enenemy in HitEnemies)
+        foreach (Collider2D enemy in HitEnemies)
         {
-            enenemy.GetComponent<EnemyInventory>().Degats(damage);
+            enemy.GetComponent<EnemyInventory>().Degats(damage);
             // Applied once per enemy hit, so hitting several enemies stacks the push.
             playerRB.AddForce(new Vector2(2 + playerRB.velocity.x, 1 - playerRB.velocity.y), ForceMode2D.Impulse);
         }

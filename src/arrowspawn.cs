@@ -15,7 +15,7 @@ public class arrowspawn : MonoBehaviour
     // Start is called before the first frame update
     void Start()
     {
-        StartCoroutine(arrowwawe());
+        StartCoroutine(arrowWave());
     }
 
     void spawnArrows()
@@ -23,11 +23,11 @@ public class arrowspawn : MonoBehaviour
         // Int overload of Random.Range: offset is a whole number from -10 to 9, exclusive of 10.
         Vector2 spawnPosition = new Vector2(spawnpoint.transform.position.x + Random.Range(-10, 10), spawnpoint.transform.position.y);
 
-        GameObject coroname = Instantiate(coropart);
-        coroname.transform.position = spawnPosition;
+        GameObject newArrow = Instantiate(coropart);
+        newArrow.transform.position = spawnPosition;
     }
 
-    IEnumerator arrowwawe()
+    IEnumerator arrowWave()
     {
         // Never exits on its own; stops only when this object is disabled or destroyed.
         while (true)
