@@ -21,9 +21,6 @@ public class OnTriggerLoadLevel : MonoBehaviour
     {
         
         Enter_Gui.SetActive(false);
-
-        GameObject player = GameObject.FindGameObjectWithTag("Player");
-        GameObject camera = GameObject.FindGameObjectWithTag("MainCamera");
     }
 
     //ecoute de la destination
@@ -124,8 +121,6 @@ public class OnTriggerLoadLevel : MonoBehaviour
      public void LoadPlayerPos(){
        
 
-        string scene = SceneManager.GetActiveScene().name;
-        
         GameObject camera = GameObject.FindGameObjectWithTag("MainCamera"); 
         GameObject player = GameObject.FindGameObjectWithTag("Player");
 

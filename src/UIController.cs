@@ -59,7 +59,7 @@ public class UIController : MonoBehaviour
         
          
         
-        endGameUIText.text = endTextLoose.ToString();
+        endGameUIText.text = endTextLoose;
         Instantiate(DeathSound,transform.position,Quaternion.identity);
 
         PlayerUI.SetActive(false);
@@ -74,7 +74,7 @@ public class UIController : MonoBehaviour
     
     public void EndGame(){
         PlayerUI.SetActive(false);
-        endGameUIText.text = endText.ToString();
+        endGameUIText.text = endText;
         endCG.SetActive(true);
 
         GameManager.Instance.cinematique = true;
