@@ -38,9 +38,7 @@ public class GameManager : MonoBehaviour
         // including ones in newly loaded scenes.
         if(dialogue >= 2)
         {
-            GameObject[] gameObjects;
-            gameObjects = GameObject.FindGameObjectsWithTag("dialogue1");
-            foreach(GameObject obj in gameObjects)
+            foreach(GameObject obj in GameObject.FindGameObjectsWithTag("dialogue1"))
             {
                 Destroy (obj);
             }
