@@ -4,7 +4,7 @@ using UnityEngine;
 using Xunit;
 using static Play;
 
-// The rules and branches the jobs rest on.
+// The rules and branches the game rests on.
 public class RuleTests
 {
     const string Floor1 = "Couloir 1er Etage";

@@ -3,8 +3,8 @@ using UnityEngine.SceneManagement;
 using Xunit;
 using static Play;
 
-// One test a job of shared/JOBS.md, through the example's scenes.
-public class JobTests
+// One test for each thing the game does, played through the example's scenes.
+public class GameTests
 {
     const string Floor1 = "Couloir 1er Etage";
 
